@@ -116,6 +116,56 @@ namespace MivaTia.PrimeHandle
 
         }
 
+        /// <summary>
+        /// Fills the collection, operator and logic lists and reads the searchable fields from the
+        /// service. Each field entry is "&lt;collection&gt;_&lt;field&gt; &lt;type&gt;", e.g.
+        /// "species_name DBTYPE_WSTR". Where the call fails, the field arrays are empty and only
+        /// "any field" searches are offered.
+        /// </summary>
+        private void InitializeWindow()
+        {
+            InitializeComponent();
+
+            string[] collectionNames = { "all collections", "bibliography", "dataAttribute", "element", "experiment", "model", "dataset", "optimizationVariable", "reaction", "species", "target", "instrumentalModel", "surrogateModel", "reactionRate", "thermodynamicData", "transportData" };
+            foreach (string name in collectionNames)
+            {
+                this.comboBox1.Items.Add(name);
+            }
+            this.comboBox3.Items.Add("contains");
+            this.comboBox3.Items.Add("freetext");
+            this.comboBox3.SelectedIndex = 0;
+            this.comboBox6.Items.Add("contains");
+            this.comboBox6.Items.Add("freetext");
+            this.comboBox6.SelectedIndex = 0;
+            this.comboBox4.Items.Add("");
+            this.comboBox4.Items.Add("and");
+            this.comboBox4.Items.Add("or");
+
+            indexFileds = new string[0];
+            try
+            {
+                ResultStruct rs = conn.GetPropertyNames();
+                if (rs.status == ResultStruct.SUCCESS && rs.result != null) indexFileds = (string[])rs.result;
+            }
+            catch
+            {
+            }
+            collections = new string[indexFileds.Length];
+            fields = new string[indexFileds.Length];
+            types = new string[indexFileds.Length];
+            for (int i = 0; i < indexFileds.Length; i++)
+            {
+                string[] parts = indexFileds[i].Split(' ');
+                int split = parts[0].IndexOf('_');
+                collections[i] = parts[0].Substring(0, split);
+                fields[i] = parts[0].Substring(split + 1);
+                types[i] = parts[parts.Length - 1];
+            }
+
+            this.comboBox1.SelectedIndex = 0;
+            this.comboBox4.SelectedIndex = 0;
+        }
+
         public string ReturnPath
         {
             get { return this.returnpath; }

@@ -55,9 +55,10 @@ namespace MivaTia.PrimeHandle.Data
                 XmlReaderSettings settings = new XmlReaderSettings();
                 settings.ValidationType = ValidationType.Schema;
 
-                // Without ProcessSchemaLocation the reader would not load the schema named in the
-                // document, and no schema checks would run.
+                // Without ProcessSchemaLocation and a resolver the reader would not load the schema
+                // named in the document, and no schema checks would run.
                 settings.ValidationFlags |= XmlSchemaValidationFlags.ProcessSchemaLocation;
+                settings.XmlResolver = new XmlUrlResolver();
                 settings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
 
                 // The string is parsed as the document text itself, not as a path or URL.
