@@ -3,7 +3,6 @@
 // that the client class in src/PrimeHandle/HandleService.cs sends.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
