@@ -129,7 +129,7 @@ namespace MivaTia.PrimeHandle
 
 		void listBox1_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e) {
 			try {
-			// After Items.Clear the index is -1. This throws, and the catch below swallows it.
+			// After Items.Clear the index is -1. This throws, and the catch below ends the handler.
 			String strPath = results[listBox1.SelectedIndex];
 			// The box shows whatever the list does not: the path when the list shows details, and
 			// the details when it shows paths.
@@ -156,7 +156,12 @@ namespace MivaTia.PrimeHandle
 				button3.IsEnabled = false;
 			}
 			}
-			catch {}
+			catch(Exception ex) {
+				// A failed call for a real row is shown; index -1 ends here quietly.
+				if(listBox1.SelectedIndex >= 0) {
+					textBox3.Text = ex.Message;
+				}
+			}
 		}
 
 		void checkBox1_Checked(object sender, RoutedEventArgs e) {
@@ -193,7 +198,9 @@ namespace MivaTia.PrimeHandle
 					// again.
 					listBox1.SelectedIndex = i;
 				}
-				catch {}
+				catch(Exception ex) {
+					textBox3.Text = ex.Message;
+				}
 			}
 			finally {
 				// Runs even when fetching fails, so the progress bar never stays visible.
@@ -224,7 +231,9 @@ namespace MivaTia.PrimeHandle
 				XmlViewer xmlviewer = new XmlViewer(xmlDoc);
 				xmlviewer.Show();
 			}
-			catch {}
+			catch(Exception e) {
+				textBox3.Text = e.Message;
+			}
 		}
 	}
 }

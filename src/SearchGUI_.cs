@@ -331,8 +331,7 @@ namespace MivaTia.PrimeHandle
                 string strQueryString = this.textBox1.Text;
                 // For "contains" all double quotes are stripped, and a term with a space is
                 // wrapped in one pair of quotes so it is matched as a phrase. For example, ab "c d
-                // becomes "ab c d" with the quotes around it. Relational operators get the text
-                // untouched.
+                // becomes "ab c d" with the quotes around it. Relational operators skip this step.
                 if (strOption == "contains")
                 {
                     // search string
@@ -342,6 +341,8 @@ namespace MivaTia.PrimeHandle
                         strQueryString = "\"" + strQueryString + "\"";
                     }
                 }
+                // A ' in the term is doubled, so the term stays one quoted string in the query.
+                strQueryString = strQueryString.Replace("'", "''");
 
                 switch (strFeild.ToLower())
                 {
@@ -395,6 +396,7 @@ namespace MivaTia.PrimeHandle
                             strLinkFeild = "\"" + strLinkFeild + "\"";
                         }
                     }
+                    strLinkFeild = strLinkFeild.Replace("'", "''");
 
                     switch (strLinkCollection.ToLower())
                     {
@@ -653,8 +655,8 @@ namespace MivaTia.PrimeHandle
 
         /// <summary>
         /// Shows a summary of the selected hit and the link buttons that fit its kind. Clearing the
-        /// list also raises this with index -1; indexing results then throws, the empty catch ends
-        /// the handler, and the buttons stay as they were last set.
+        /// list also raises this with index -1; indexing results then throws, the catch ends the
+        /// handler, and the buttons stay as they were last set.
         /// </summary>
         private void listBox1_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
@@ -750,32 +752,32 @@ namespace MivaTia.PrimeHandle
                             // both links stay empty and the buttons do nothing.
                             if (casNo.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?ID=" + casNo[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + casNo[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?ID=" + Uri.EscapeDataString(casNo[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(casNo[0]);
                             }
                             break;
                         case "InChI":
                             string[] InChI = sp.GetInChI();
                             if (InChI.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?InChI=" + InChI[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + InChI[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?InChI=" + Uri.EscapeDataString(InChI[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(InChI[0]);
                             }
                             break;
                         case "Name":
                             string[] names = sp.GetOtherName();
                             if (names.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Name=" + names[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + names[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Name=" + Uri.EscapeDataString(names[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(names[0]);
                             }
                             break;
                         case "Formula":
                             string[] formula = sp.GetFormula();
                             if (formula.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Formula=" + formula[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + formula[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Formula=" + Uri.EscapeDataString(formula[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(formula[0]);
                             }
                             break;
                         default:
@@ -795,8 +797,13 @@ namespace MivaTia.PrimeHandle
                     this.button4.IsEnabled = false;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A failed call for a real row is shown; index -1 ends here quietly.
+                if (this.listBox1.SelectedIndex >= 0)
+                {
+                    this.textBox3.Text = ex.Message;
+                }
             }
         }
 
@@ -826,32 +833,32 @@ namespace MivaTia.PrimeHandle
                             string[] casNo = sp.GetCASRegistryNumber();
                             if (casNo.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?ID=" + casNo[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + casNo[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?ID=" + Uri.EscapeDataString(casNo[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(casNo[0]);
                             }
                             break;
                         case "InChI":
                             string[] InChI = sp.GetInChI();
                             if (InChI.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?InChI=" + InChI[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + InChI[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?InChI=" + Uri.EscapeDataString(InChI[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(InChI[0]);
                             }
                             break;
                         case "Name":
                             string[] names = sp.GetOtherName();
                             if (names.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Name=" + names[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + names[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Name=" + Uri.EscapeDataString(names[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(names[0]);
                             }
                             break;
                         case "Formula":
                             string[] formula = sp.GetFormula();
                             if (formula.Length > 0)
                             {
-                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Formula=" + formula[0];
-                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + formula[0];
+                                this.strDOI = "http://webbook.nist.gov/cgi/cbook.cgi?Formula=" + Uri.EscapeDataString(formula[0]);
+                                this.strChemSpider = "http://www.chemspider.com/Search.aspx?q=" + Uri.EscapeDataString(formula[0]);
                             }
                             break;
                         default:
@@ -859,8 +866,12 @@ namespace MivaTia.PrimeHandle
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                if (this.listBox1.SelectedIndex >= 0)
+                {
+                    this.textBox3.Text = ex.Message;
+                }
             }
         }
 
@@ -901,6 +912,11 @@ namespace MivaTia.PrimeHandle
             try
             {
                 this.button1.IsEnabled = true;
+                // "any field" matches no indexed field below and keeps these operators.
+                this.comboBox3.Items.Clear();
+                this.comboBox3.Items.Add("contains");
+                this.comboBox3.Items.Add("freetext");
+                this.comboBox3.SelectedIndex = 0;
                 // update relational operation list based on selected field
                 for (int i = 0; i < indexFileds.Length; i++)
                 {
@@ -970,6 +986,11 @@ namespace MivaTia.PrimeHandle
             try
             {
                 this.button1.IsEnabled = true;
+                // "any field" matches no indexed field below and keeps these operators.
+                this.comboBox6.Items.Clear();
+                this.comboBox6.Items.Add("contains");
+                this.comboBox6.Items.Add("freetext");
+                this.comboBox6.SelectedIndex = 0;
                 // update relational operation list based on selected field
                 for (int i = 0; i < indexFileds.Length; i++)
                 {
@@ -1055,7 +1076,10 @@ namespace MivaTia.PrimeHandle
                 textBox3.Text = "";
                 listBox1.SelectedIndex = index;
             }
-            catch { }
+            catch (Exception ex)
+            {
+                this.textBox3.Text = ex.Message;
+            }
             finally
             {
                 // The bar is hidden even if a detail call fails partway through.
@@ -1096,8 +1120,9 @@ namespace MivaTia.PrimeHandle
                 XmlViewer xv = new XmlViewer(xd);
                 xv.Show();
             }
-            catch
+            catch (Exception ex)
             {
+                this.textBox3.Text = ex.Message;
             }
         }
     }

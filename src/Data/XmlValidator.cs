@@ -6,17 +6,13 @@ using System.Collections;
 
 namespace MivaTia.PrimeHandle.Data
 {
-    /// <summary>
-    /// Error list and validity flag are static, so every instance shares them; validating on one
-    /// instance clears and overwrites the results another instance reported.
-    /// </summary>
     public class XmlValidator
     {
         #region "Fields"
 
         private string strXml;
-        private static ArrayList errors = new ArrayList();
-        private static bool bValid;
+        private ArrayList errors = new ArrayList();
+        private bool bValid;
 
         #endregion
         #region "Constructors"
@@ -98,7 +94,7 @@ namespace MivaTia.PrimeHandle.Data
 
         public ArrayList GetErrors()
         {
-            // Returns the shared list itself, which the next Validate call on any instance clears.
+            // Returns the list itself, which the next Validate call on this instance clears.
             return errors;
         }
 
