@@ -12,7 +12,7 @@ namespace MivaTia.PrimeHandle
     public partial class SearchGUI : Window
     {
         private PrimeConnection conn;
-        private string[] indexFileds;
+        private string[] indexFields;
         private string[] results;
         private string[] details;
         private string[] collections;
@@ -141,21 +141,21 @@ namespace MivaTia.PrimeHandle
             this.comboBox4.Items.Add("and");
             this.comboBox4.Items.Add("or");
 
-            indexFileds = new string[0];
+            indexFields = new string[0];
             try
             {
                 ResultStruct rs = conn.GetPropertyNames();
-                if (rs.status == ResultStruct.SUCCESS && rs.result != null) indexFileds = (string[])rs.result;
+                if (rs.status == ResultStruct.SUCCESS && rs.result != null) indexFields = (string[])rs.result;
             }
             catch
             {
             }
-            collections = new string[indexFileds.Length];
-            fields = new string[indexFileds.Length];
-            types = new string[indexFileds.Length];
-            for (int i = 0; i < indexFileds.Length; i++)
+            collections = new string[indexFields.Length];
+            fields = new string[indexFields.Length];
+            types = new string[indexFields.Length];
+            for (int i = 0; i < indexFields.Length; i++)
             {
-                string[] parts = indexFileds[i].Split(' ');
+                string[] parts = indexFields[i].Split(' ');
                 int split = parts[0].IndexOf('_');
                 collections[i] = parts[0].Substring(0, split);
                 fields[i] = parts[0].Substring(split + 1);
@@ -212,11 +212,11 @@ namespace MivaTia.PrimeHandle
                 string query_string = "CONTAINS('" + this.textBox1.Text + "')";
 
                 string strCollection = this.comboBox1.SelectionBoxItem.ToString();
-                string strFeild = this.comboBox2.SelectionBoxItem.ToString();
+                string strField = this.comboBox2.SelectionBoxItem.ToString();
                 string strOption = this.comboBox3.SelectionBoxItem.ToString();
                 string strLogic = "";
-                string strLinkCollection;
-                string strLinkFeild;
+                string strLinkField;
+                string strLinkTerm;
                 string strLinkOption;
 
                 // Index 0 of comboBox4 means no second condition. Only a later entry supplies the
@@ -328,28 +328,28 @@ namespace MivaTia.PrimeHandle
                 }
 
                 // update the query -- list out all collection options above
-                string strQueryString = this.textBox1.Text;
+                string strTerm = this.textBox1.Text;
                 // For "contains" all double quotes are stripped, and a term with a space is
                 // wrapped in one pair of quotes so it is matched as a phrase. For example, ab "c d
                 // becomes "ab c d" with the quotes around it. Relational operators skip this step.
                 if (strOption == "contains")
                 {
                     // search string
-                    strQueryString = strQueryString.Replace("\"", "");
-                    if (strQueryString.Contains(" "))
+                    strTerm = strTerm.Replace("\"", "");
+                    if (strTerm.Contains(" "))
                     {
-                        strQueryString = "\"" + strQueryString + "\"";
+                        strTerm = "\"" + strTerm + "\"";
                     }
                 }
                 // A ' in the term is doubled, so the term stays one quoted string in the query.
-                strQueryString = strQueryString.Replace("'", "''");
+                strTerm = strTerm.Replace("'", "''");
 
-                switch (strFeild.ToLower())
+                switch (strField.ToLower())
                 {
                     // "any field" searches without a column. For example, the term methane with
                     // contains gives CONTAINS('methane').
                     case "any field":
-                        query_string = strOption.ToUpper() + "('" + strQueryString + "')";
+                        query_string = strOption.ToUpper() + "('" + strTerm + "')";
                         break;
 
                     // A column name is built as collection + "_" + field. For example, collection
@@ -361,15 +361,15 @@ namespace MivaTia.PrimeHandle
                         {
                             case "contains":
                                 // db filter: CONTAINS(@title,'Rana and ribeiroi');
-                                query_string = strOption.ToUpper() + "(" + strCollection + "_" + strFeild + ", '" + strQueryString + "')";
+                                query_string = strOption.ToUpper() + "(" + strCollection + "_" + strField + ", '" + strTerm + "')";
                                 break;
 
                             case "freetext":
-                                query_string = strOption.ToUpper() + "(" + strCollection + "_" + strFeild + ", '" + strQueryString + "')";
+                                query_string = strOption.ToUpper() + "(" + strCollection + "_" + strField + ", '" + strTerm + "')";
                                 break;
 
                             default:
-                                query_string = strCollection + "_" + strFeild + strOption + strQueryString;
+                                query_string = strCollection + "_" + strField + strOption + strTerm;
                                 break;
                         }
                         break;
@@ -380,28 +380,26 @@ namespace MivaTia.PrimeHandle
                 // only lists fields of the collection chosen in comboBox1.
                 if (strLogic != "")
                 {
-                    // Despite its name, strLinkCollection holds the field chosen in comboBox5, and
-                    // strLinkFeild holds the typed term.
-                    strLinkCollection = this.comboBox5.SelectionBoxItem.ToString();
+                    strLinkField = this.comboBox5.SelectionBoxItem.ToString();
                     strLinkOption = this.comboBox6.SelectionBoxItem.ToString();
-                    strLinkFeild = this.textBox2.Text;
+                    strLinkTerm = this.textBox2.Text;
 
                     // update the query -- list out all collection options above
                     if (strLinkOption == "contains")
                     {
                         // search string
-                        strLinkFeild = strLinkFeild.Replace("\"", "");
-                        if (strLinkFeild.Contains(" "))
+                        strLinkTerm = strLinkTerm.Replace("\"", "");
+                        if (strLinkTerm.Contains(" "))
                         {
-                            strLinkFeild = "\"" + strLinkFeild + "\"";
+                            strLinkTerm = "\"" + strLinkTerm + "\"";
                         }
                     }
-                    strLinkFeild = strLinkFeild.Replace("'", "''");
+                    strLinkTerm = strLinkTerm.Replace("'", "''");
 
-                    switch (strLinkCollection.ToLower())
+                    switch (strLinkField.ToLower())
                     {
                         case "any field":
-                            query_string += " " + strLogic.ToUpper() + " " + strLinkOption.ToUpper() + "('" + strLinkFeild + "')";
+                            query_string += " " + strLogic.ToUpper() + " " + strLinkOption.ToUpper() + "('" + strLinkTerm + "')";
                             break;
 
                         default:
@@ -409,15 +407,15 @@ namespace MivaTia.PrimeHandle
                             {
                                 case "contains":
                                     // db filter: CONTAINS(@title,'Rana and ribeiroi');
-                                    query_string += " " + strLogic.ToUpper() + " " + strLinkOption.ToUpper() + "(" + strCollection + "_" + strLinkCollection + ", '" + strLinkFeild + "')";
+                                    query_string += " " + strLogic.ToUpper() + " " + strLinkOption.ToUpper() + "(" + strCollection + "_" + strLinkField + ", '" + strLinkTerm + "')";
                                     break;
 
                                 case "freetext":
-                                    query_string += " " + strLogic.ToUpper() + " " + strLinkOption.ToUpper() + "(" + strCollection + "_" + strLinkCollection + ", '" + strLinkFeild + "')";
+                                    query_string += " " + strLogic.ToUpper() + " " + strLinkOption.ToUpper() + "(" + strCollection + "_" + strLinkField + ", '" + strLinkTerm + "')";
                                     break;
 
                                 default:
-                                    query_string += " " + strLogic.ToUpper() + " " + strCollection + "_" + strLinkCollection + strLinkOption + strLinkFeild;
+                                    query_string += " " + strLogic.ToUpper() + " " + strCollection + "_" + strLinkField + strLinkOption + strLinkTerm;
                                     break;
                             }
                             break;
@@ -878,7 +876,7 @@ namespace MivaTia.PrimeHandle
         /// <summary>
         /// Refills both field lists with "any field" first, followed by every field indexed for the
         /// chosen collection. collections, fields and types are parallel arrays walked over
-        /// indexFileds.Length entries.
+        /// indexFields.Length entries.
         /// </summary>
         private void comboBox1_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
@@ -893,7 +891,7 @@ namespace MivaTia.PrimeHandle
                 this.comboBox5.Items.Clear();
                 this.comboBox5.Items.Add("any field");
                 this.comboBox5.SelectedIndex = 0;
-                for (int i = 0; i < indexFileds.Length; i++)
+                for (int i = 0; i < indexFields.Length; i++)
                 {
                     if (comboBox1.SelectedItem.ToString() == collections[i])
                     {
@@ -918,7 +916,7 @@ namespace MivaTia.PrimeHandle
                 this.comboBox3.Items.Add("freetext");
                 this.comboBox3.SelectedIndex = 0;
                 // update relational operation list based on selected field
-                for (int i = 0; i < indexFileds.Length; i++)
+                for (int i = 0; i < indexFields.Length; i++)
                 {
                     if (comboBox1.SelectedItem.ToString() == collections[i] && comboBox2.SelectedItem.ToString() == fields[i])
                     {
@@ -992,7 +990,7 @@ namespace MivaTia.PrimeHandle
                 this.comboBox6.Items.Add("freetext");
                 this.comboBox6.SelectedIndex = 0;
                 // update relational operation list based on selected field
-                for (int i = 0; i < indexFileds.Length; i++)
+                for (int i = 0; i < indexFields.Length; i++)
                 {
                     if (comboBox1.SelectedItem.ToString() == collections[i] && comboBox5.SelectedItem.ToString() == fields[i])
                     {
