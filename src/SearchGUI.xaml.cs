@@ -430,9 +430,8 @@ namespace MivaTia.PrimeHandle
                 Refresh(this);
                 ResultStruct out_rs = conn.Search(this.collection, query_string, this.depth);
                 this.listBox1.Items.Clear();
-                // A status of 1 is treated as success. Any other status shows the service message
-                // and zero hits.
-                if (out_rs.status == 1)
+                // Any status other than SUCCESS shows the service message and zero hits.
+                if (out_rs.status == ResultStruct.SUCCESS)
                 {
                     results = (string[])out_rs.result;
 
@@ -1105,16 +1104,16 @@ namespace MivaTia.PrimeHandle
 
         /// <summary>
         /// Fetches the raw XML text, parses it and shows it in a non-modal viewer. Fetch or parse
-        /// failures are dropped, and no window opens.
+        /// failures show their message in textBox3, and no window opens.
         /// </summary>
         private void ViewFile(string strPath)
         {
             try
             {
-                ResultStruct outrs1 = conn.GetXml(strPath);
-                string res1 = (string)outrs1.result;
+                ResultStruct result = conn.GetXml(strPath);
+                string strResult = (string)result.result;
                 System.Xml.XmlDocument xd = new System.Xml.XmlDocument();
-                xd.LoadXml(res1);
+                xd.LoadXml(strResult);
                 XmlViewer xv = new XmlViewer(xd);
                 xv.Show();
             }
