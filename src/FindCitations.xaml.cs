@@ -42,7 +42,7 @@ namespace MivaTia.PrimeHandle
 			conn = new PrimeConnection(user,pass);
 			strBiblioID = strID;
 			// The search runs straight from the constructor, before the window is shown.
-			button1_Click();
+			SearchCitations();
 		}
 		
 		private delegate void NoArgDelegate();
@@ -57,7 +57,7 @@ namespace MivaTia.PrimeHandle
 			                      new NoArgDelegate(delegate { }));
 		}
 		
-		void button1_Click() {
+		void SearchCitations() {
 			try{
 				this.Title = "Citations for "+strBiblioID;
 				
@@ -72,13 +72,13 @@ namespace MivaTia.PrimeHandle
 				ResultStruct result;
 				result = conn.Search(collection,queryClause,depth);
 				listBox1.Items.Clear();
-				String[] tmp = (String[])result.result;
+				String[] hits = (String[])result.result;
 				List<String> paths = new List<String>();
-				if(tmp != null) {
-					for(int i=0;i<tmp.Length;i++) {
+				if(hits != null) {
+					for(int i=0;i<hits.Length;i++) {
 						// Drops paths that contain the ID itself, so the cited entry is not listed
 						// as citing itself.
-						if(!tmp[i].Contains(strBiblioID)) paths.Add(tmp[i]);
+						if(!hits[i].Contains(strBiblioID)) paths.Add(hits[i]);
 					}
 				}
 				results = paths.ToArray();
@@ -177,7 +177,7 @@ namespace MivaTia.PrimeHandle
 						progressBar1.Maximum = results.Length-1;
 						details = new string[results.Length];
 						for(int j=0;j<results.Length;j++) {
-							progressBar1.Value = (double)j;
+							progressBar1.Value = j;
 							Refresh(this);
 							details[j] = (String)conn.GetDetails(results[j]).result;
 							ListBoxItem item = new ListBoxItem();
