@@ -65,12 +65,12 @@ namespace MivaTia.PrimeHandle.Data
             // When the field occurs more than once, the last occurrence wins; if it is absent the
             // result is an empty string.
             XmlNodeList xl = Common.GetField(Document, "elementNumber");
-            string EN = string.Empty;
+            string number = string.Empty;
             for (int i = 0; i < xl.Count; i++)
             {
-                EN = xl.Item(i).InnerText;
+                number = xl.Item(i).InnerText;
             }
-            return EN;
+            return number;
         }
 
         /// <summary>
@@ -80,12 +80,12 @@ namespace MivaTia.PrimeHandle.Data
         public string GetElementName()
         {
             XmlNodeList xl = Common.GetField(Document, "elementName");
-            string EN = string.Empty;
+            string name = string.Empty;
             for (int i = 0; i < xl.Count; i++)
             {
-                EN = xl.Item(i).InnerText;
+                name = xl.Item(i).InnerText;
             }
-            return EN;
+            return name;
         }
 
         /// <summary>
@@ -97,12 +97,12 @@ namespace MivaTia.PrimeHandle.Data
             // Reads only the numericalValue child, so the result is the bare number as text, with
             // no unit or uncertainty.
             XmlNodeList xl = Common.GetField(Document, "relativeAtomicMass/numericalValue");
-            string EN = string.Empty;
+            string mass = string.Empty;
             for (int i = 0; i < xl.Count; i++)
             {
-                EN = xl.Item(i).InnerText;
+                mass = xl.Item(i).InnerText;
             }
-            return EN;
+            return mass;
         }
 
         /// <summary>

@@ -143,10 +143,10 @@ namespace MivaTia.PrimeHandle.Data
 		/// <returns>array of strings</returns>
 		public string[] GetCASRegistryNumber()
 		{
-			DataTable nl = GetNames();
+			DataTable names = GetNames();
 			// A new DataTable compares strings ignoring case, so this filter does too. The other
 			// name lists behave the same way.
-			DataRow[] drs = nl.Select(@"type = 'CASRegistryNumber'");
+			DataRow[] drs = names.Select(@"type = 'CASRegistryNumber'");
 			string[] strs = new string[drs.Length];
 			for (int i = 0; i < drs.Length; i++)
 			{
@@ -163,8 +163,8 @@ namespace MivaTia.PrimeHandle.Data
 		/// <returns>array of strings</returns>
 		public string[] GetFormula()
 		{
-			DataTable nl = GetNames();
-			DataRow[] drs = nl.Select(@"type = 'formula'");
+			DataTable names = GetNames();
+			DataRow[] drs = names.Select(@"type = 'formula'");
 			string[] strs = new string[drs.Length];
 			for (int i = 0; i < drs.Length; i++)
 			{
@@ -180,8 +180,8 @@ namespace MivaTia.PrimeHandle.Data
 		/// <returns>array of strings</returns>
 		public string[] GetInChI()
 		{
-			DataTable nl = GetNames();
-			DataRow[] drs = nl.Select(@"type = 'InChI'");
+			DataTable names = GetNames();
+			DataRow[] drs = names.Select(@"type = 'InChI'");
 			string[] strs = new string[drs.Length];
 			for (int i = 0; i < drs.Length; i++)
 			{
@@ -197,8 +197,8 @@ namespace MivaTia.PrimeHandle.Data
 		/// <returns>array of strings</returns>
 		public string[] GetCAIndexName()
 		{
-			DataTable nl = GetNames();
-			DataRow[] drs = nl.Select(@"type = 'CAIndexName'");
+			DataTable names = GetNames();
+			DataRow[] drs = names.Select(@"type = 'CAIndexName'");
 			string[] strs = new string[drs.Length];
 			for (int i = 0; i < drs.Length; i++)
 			{
@@ -214,9 +214,9 @@ namespace MivaTia.PrimeHandle.Data
 		/// <returns>array of strings</returns>
 		public string[] GetOtherName()
 		{
-			DataTable nl = GetNames();
+			DataTable names = GetNames();
 			// Names stored with an empty type count as other names.
-			DataRow[] drs = nl.Select(@"type = ''");
+			DataRow[] drs = names.Select(@"type = ''");
 			string[] strs = new string[drs.Length];
 			for (int i = 0; i < drs.Length; i++)
 			{

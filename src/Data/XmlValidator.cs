@@ -58,10 +58,10 @@ namespace MivaTia.PrimeHandle.Data
                 settings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);
 
                 // The string is parsed as the document text itself, not as a path or URL.
-                XmlTextReader reader2 = new XmlTextReader(strXml, XmlNodeType.Document, (XmlParserContext)null);
+                XmlTextReader textReader = new XmlTextReader(strXml, XmlNodeType.Document, null);
                 // With no resolver, external entities and references are not fetched.
-                reader2.XmlResolver = null;
-                reader = XmlReader.Create(reader2, settings);
+                textReader.XmlResolver = null;
+                reader = XmlReader.Create(textReader, settings);
 
                 // just iterate through the xml contents.
                 using (reader)
